@@ -91,15 +91,15 @@ namespace LoonyPoetA
                 i1Word = wordDic[i1];
                 sb.Append(i1Word[getRand(i1Word.Count)]);
             }
-            // Each branch draws a new random number, so possibly no conjunction is appended, yet
-            // the method still returns 9 and the sentence continues.
+            // One draw picks the conjunction, then the method returns 9 and the sentence continues.
             if (t == 0 && getRand(2) == 1)
             {
-                if (getRand(3) == 0)
+                var setsuzoku = getRand(3);
+                if (setsuzoku == 0)
                     sb.Append("が、");
-                else if (getRand(3) == 1)
+                else if (setsuzoku == 1)
                     sb.Append("、しかし");
-                else if (getRand(3) == 2)
+                else if (setsuzoku == 2)
                     sb.Append("、そして");
                 return  9;
             }
@@ -143,9 +143,9 @@ namespace LoonyPoetA
             StringBuilder sb = new StringBuilder();
             char[] cs = str.ToCharArray();
             char c1, c2;
-            // Inputs shorter than two characters give an empty string, not the input.
+            // Inputs shorter than two characters are returned unchanged.
             if (cs.Length < 2)
-                return "";
+                return str;
 
             c1 = cs[cs.Length - 1];
             c2 = cs[cs.Length - 2];
@@ -163,14 +163,14 @@ namespace LoonyPoetA
                 // する loses both characters, so 勉強する becomes 勉強した.
                 convert(cs, sb, "した", 2);
             } else if (c2 == 'ず' && c1 == 'る') {
-                convert(cs, sb, "じた");
+                convert(cs, sb, "じた", 2);
             } else if ((c2 == 'ぜ' || c2 == 'じ') && c1 == 'る' ) {
                 convert(cs, sb, "た");
             } else if (c2 == 'ま' && c1 == 'る') {
                 convert(cs, sb, "った");
             } else if ((c2 == 'て' || c2 == 'せ' || c2 == 'べ' || c2 == 'み') && c1 == 'る') {
                 convert(cs, sb, "た");
-            } else if ((c2 == 'つ' || c1 == 'る' || c1 == 'う' || c1 == 'り') ) {
+            } else if ((c1 == 'つ' || c1 == 'る' || c1 == 'う' || c1 == 'り') ) {
                 convert(cs, sb, "った");
             } else if (c1 == 'す') {
                 convert(cs, sb, "した");
@@ -231,8 +231,8 @@ namespace LoonyPoetA
                 sb.Append(waga[getRand(waga.Length)]);
                 sb.Append(todokeDic[getRand(todokeDic.Count)]);
             }
-            // A trailing の gets a noun from the same subject list appended.
-            if (sb.ToString().EndsWith("の"))
+            // A trailing の or な gets a noun from the same subject list appended.
+            if (sb.ToString().EndsWith("の") || sb.ToString().EndsWith("な"))
             {
                 sb.Append(shyugoDic[getRand(shyugoDic.Count)]);
             }
