@@ -2,6 +2,9 @@ using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
+// Mono's Windows Forms is not safe across threads: the tests' forms take turns.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace LoonyPoetA.Tests
 {
     public class MainFormTests
