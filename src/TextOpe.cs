@@ -75,21 +75,21 @@ namespace LoonyPoetA
         private int hogeTanjyun1(StringBuilder sb, int t)
         {
             // t == 0 uses list 9, and t == 1 uses list 8.
-            var iTodoke = wordDic[9];
+            var todokeDic = wordDic[9];
             if (t == 1)
-                iTodoke = wordDic[8];
-            var i1 = shyugo[getRand(shyugo.Length)];
-            var i1Word = wordDic[i1];
-            sb.Append(i1Word[getRand(i1Word.Count)]);
+                todokeDic = wordDic[8];
+            var iShyugo = shyugo[getRand(shyugo.Length)];
+            var shyugoDic = wordDic[iShyugo];
+            sb.Append(shyugoDic[getRand(shyugoDic.Count)]);
             sb.Append(waga[getRand(waga.Length)]);
-            sb.Append(iTodoke[getRand(iTodoke.Count)]);
+            sb.Append(todokeDic[getRand(todokeDic.Count)]);
             // Checks the whole buffer, not just the last word. A trailing の or な is followed by
             // another subject word.
             if (sb.ToString().EndsWith("の") || sb.ToString().EndsWith("な"))
             {
-                i1 = shyugo[getRand(shyugo.Length)];
-                i1Word = wordDic[i1];
-                sb.Append(i1Word[getRand(i1Word.Count)]);
+                iShyugo = shyugo[getRand(shyugo.Length)];
+                shyugoDic = wordDic[iShyugo];
+                sb.Append(shyugoDic[getRand(shyugoDic.Count)]);
             }
             // One draw picks the conjunction, then the method returns 9 and the sentence continues.
             if (t == 0 && getRand(2) == 1)
