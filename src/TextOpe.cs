@@ -112,8 +112,7 @@ namespace LoonyPoetA
             var shyuSikenDic = wordDic[9];
             var jyotaishi = wordDic[12];
             // getRand(10) < 3 gives a 3-in-10 chance of a leading pronoun plus は/が.
-            var okureruCnt = getRand(10); 
-            if (okureruCnt < 3)
+            if (getRand(10) < 3)
             {
                 sb.Append(daimeshi[getRand(daimeshi.Length)]);
                 sb.Append(waga[getRand(waga.Length)]);
@@ -211,9 +210,8 @@ namespace LoonyPoetA
             var iShyugo = shyugo[getRand(shyugo.Length)];
             var shyugoDic = wordDic[iShyugo];
             // As in hogeOsuru, a 3-in-10 chance of a pronoun prefix.
-            int bb = getRand(10);
             int bb2;
-            if(bb < 3)
+            if(getRand(10) < 3)
             {
                 sb.Append(daimeshi[getRand(daimeshi.Length)]);
                 sb.Append(waga[getRand(waga.Length)]);
